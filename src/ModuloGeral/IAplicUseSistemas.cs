@@ -1,0 +1,16 @@
+using Dominio.ModuloGeral;
+using Useall.NetCore.Aplicacao.Base;
+
+namespace Aplicacao.ModuloGeral
+{
+    /// <summary>
+    /// Application contract for system integration settings, returning the document hash and
+    /// external authentication tokens.
+    /// </summary>
+    public interface IAplicUseSistemas : IAplicListaBase<UseSistemasView>
+    {
+        string RecuperarHashItegracaoDocs();
+        RetAutenticacaoExternaAgenciaDTO RecuperarAutenticacaoExternaAgencia();
+        RetTokenExterno RecuperarTokenExterno();
+    }
+}
