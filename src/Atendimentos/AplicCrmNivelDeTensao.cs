@@ -1,4 +1,5 @@
 using Aplicacao.Atendimentos.Mapper;
+using Aplicacao.Atendimentos.NiveisDeTensao;
 using Dominio.Atendimentos;
 using Dominio.Atendimentos.NiveisDeTensao;
 using Dominio.Atendimentos.NiveisDeTensao.Validadores;

@@ -1,6 +1,6 @@
 using System;
-using Useall.NetCore.Aplicacao.Base;
-using Useall.NetCore.Domain.Base.Interfaces;
+using Seldavio.NetCore.Aplicacao.Base;
+using Seldavio.NetCore.Domain.Base.Interfaces;
 using Dominio.ModuloGeral;
 using System.Transactions;
 using Dominio.Infra;
@@ -60,7 +60,7 @@ namespace Aplicacao.ModuloGeral
                 // Flushes the request first so that sol.Id is populated before the equipment and
                 // e-mail rows copy it as their parent key.
                 PersistirTransacao();
-                var _repu = new HelperUseallDocs(_repUseSistemas);
+                var _repu = new HelperSeldavioDocs(_repUseSistemas);
 
                 // Documents are linked by service and consumer codes rather than sol.Id; a null
                 // list throws and rolls back the whole request.

@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
 using Dominio.ModuloGeral;
-using Useall.NetCore.Aplicacao.Base;
-using Useall.NetCore.Domain.Base.Interfaces;
+using Seldavio.NetCore.Aplicacao.Base;
+using Seldavio.NetCore.Domain.Base.Interfaces;
 using System.Transactions;
 using Dominio.Infra;
 using Aplicacao.Infra;

@@ -3,8 +3,8 @@ using Dominio.ModuloGeral;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Useall.NetCore.Aplicacao.Base;
-using Useall.NetCore.Domain.Base.Interfaces;
+using Seldavio.NetCore.Aplicacao.Base;
+using Seldavio.NetCore.Domain.Base.Interfaces;
 
 namespace Aplicacao.ModuloGeral
 {

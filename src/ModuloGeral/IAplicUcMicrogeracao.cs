@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Useall.NetCore.Aplicacao.Base;
+using Seldavio.NetCore.Aplicacao.Base;
 using Dominio.Usuarios.View;
 using Dominio.ModuloGeral;
 

@@ -1,4 +1,4 @@
-using Useall.NetCore.Aplicacao.Base;
+using Seldavio.NetCore.Aplicacao.Base;
 using Dominio.ModuloGeral;
 
 namespace Aplicacao.ModuloGeral

@@ -1,5 +1,5 @@
 using Dominio.ModuloGeral;
-using Useall.NetCore.Aplicacao.Base;
+using Seldavio.NetCore.Aplicacao.Base;
 
 namespace Aplicacao.ModuloGeral
 {

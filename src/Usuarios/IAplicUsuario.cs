@@ -4,7 +4,7 @@ using Dominio.Usuarios;
 using Dominio.Usuarios.View;
 using System;
 using System.Collections.Generic;
-using Useall.NetCore.Aplicacao.Base;
+using Seldavio.NetCore.Aplicacao.Base;
 
 namespace Aplicacao.Usuarios
 {

@@ -1,3 +1,4 @@
+using Aplicacao.Atendimentos.NiveisDeTensao;
 using Dominio.Atendimentos.NiveisDeTensao;
 using System;
 
@@ -21,7 +22,7 @@ namespace Aplicacao.Atendimentos.Mapper
                 CodigoUc = dto.CodigoUc,
                 Observacao = dto.Descricao,
                 CodigoAtendimento = dto.CodigoAtendimento,
-                Fone = dto.Telefone,
+                Fone = dto.Celular,
                 DataHora = DateTime.Now,
                 CodigoAtendimentoWeb = null,
                 CodigoLogin = null,

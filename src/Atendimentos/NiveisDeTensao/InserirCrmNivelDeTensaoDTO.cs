@@ -12,5 +12,8 @@ namespace Aplicacao.Atendimentos.NiveisDeTensao
         public string Celular { get; set; }
         public string Descricao { get; set; }
         public DateTime DataHoraOcorrencia { get; set; }
+        public int? CodigoAtendimento { get; set; }
+        public string DescricaoHorario { get; set; }
+        public string FormaComunicacaoCons { get; set; }
     }
 }
