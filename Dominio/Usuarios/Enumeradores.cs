@@ -14,4 +14,15 @@ namespace Dominio.Usuarios
         F = 0,
         J = 1
     }
+
+    /// <summary>
+    /// What a token is for; its name is the token's second part.
+    /// </summary>
+    public enum EnumValidacaoToken
+    {
+        VerificarEmail = 1,
+        AutenticarUsuario = 2,
+        RedefinirSenha = 3,
+        AlterarEmail = 4
+    }
 }

@@ -1,0 +1,6 @@
+namespace Dominio.ModuloGeral
+{
+    public class LogConexaoView
+    {
+    }
+}

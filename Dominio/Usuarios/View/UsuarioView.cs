@@ -1,0 +1,6 @@
+namespace Dominio.Usuarios.View
+{
+    public class UsuarioView
+    {
+    }
+}
