@@ -1,0 +1,8 @@
+namespace Dominio.ChatBot
+{
+    public enum TipoReligacao
+    {
+        Normal = 0,
+        Urgente = 1
+    }
+}
