@@ -5,6 +5,10 @@ namespace Dominio.ModuloGeral
         public long Id { get; set; }
         public int CodigoConsumidor { get; set; }
         public Consumidor Consumidor { get; set; }
+        /// <summary>
+        /// The unit's monthly reading calendar; null when none is assigned.
+        /// </summary>
+        public int? CodigoCalendario { get; set; }
     }
 
     public class Consumidor

@@ -1,0 +1,11 @@
+using System;
+
+namespace Dominio.ModuloGeral
+{
+    public class UcSemEnergiaDTO
+    {
+        public int CodigoSolicitacao { get; set; }
+        public DateTime PrevisaoRetorno { get; set; }
+        public bool SemEnergia { get; set; }
+    }
+}
