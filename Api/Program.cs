@@ -52,7 +52,7 @@ foreach (var servico in typeof(IAplicUsuario).Assembly.GetTypes().Where(t => t.I
     {
         var verbo = metodo.GetParameters().All(p => Simples(p.ParameterType)) ? "GET" : "POST";
         app.MapMethods($"/api/{servico.Name.Substring(6)}/{metodo.Name}", new[] { verbo },
-            (HttpContext contexto) => Invocar(contexto, servico, metodo, json));
+            new Func<HttpContext, Task<IResult>>(contexto => Invocar(contexto, servico, metodo, json)));
     }
 }
 
