@@ -1,7 +1,6 @@
 using Dominio.AppConsumidor.CalendarioLeiturasMensais;
 using Dominio.ModuloGeral;
 using Seldavio.NetCore.Infra.Base;
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -15,12 +14,15 @@ namespace Infra
 
         public Uc RecuperarIdCalendario(long codigoUc)
         {
-            throw new NotImplementedException();
+            return Contexto.Set<Uc>().FirstOrDefault(x => x.Id == codigoUc);
         }
 
         public List<CalendarioLeituraMensalDTO> RecuperarTodosPorCalendario(int codigoCalendario)
         {
-            throw new NotImplementedException();
+            return Recuperar().Where(x => x.CodigoCalendario == codigoCalendario)
+                .OrderBy(x => x.DataLeitura)
+                .Select(x => new CalendarioLeituraMensalDTO { DataLeitura = x.DataLeitura })
+                .ToList();
         }
     }
 }

@@ -12,9 +12,16 @@ namespace Infra
         {
         }
 
+        /// <summary>
+        /// The unit's billed months under that consumer within the last qtdAnos years, newest first.
+        /// </summary>
         public List<HistoricoDeConsumoDTO> RecuperarHistoricoDeConsumo(int qtdAnos, long codigoUc, int codigoConsumidor)
         {
-            throw new NotImplementedException();
+            var desde = DateTime.Today.AddYears(-qtdAnos);
+            return Recuperar().Where(x => x.CodigoUc == codigoUc && x.CodigoConsumidor == codigoConsumidor && x.AnoMes > desde)
+                .OrderByDescending(x => x.AnoMes)
+                .Select(x => new HistoricoDeConsumoDTO { AnoMes = x.AnoMes, ConsumoKwh = x.ConsumoKwh, ValorFatura = x.ValorFatura })
+                .ToList();
         }
     }
 }

@@ -1,6 +1,5 @@
 using Dominio.AppConsumidor.HistoricosDeSolicitacoes;
 using Seldavio.NetCore.Infra.Base;
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -12,9 +11,20 @@ namespace Infra
         {
         }
 
+        /// <summary>
+        /// The latest qtdServicos requests, of the unit and/or of the consumer when given.
+        /// </summary>
         public List<HistoricoSolicitacoesDTO> RecuperarHistoricoSolicitacoes(int qtdServicos, long? codigoUc, int? codigoConsumidor)
         {
-            throw new NotImplementedException();
+            var consulta = Recuperar();
+            if (codigoUc.HasValue)
+                consulta = consulta.Where(x => x.CodigoUc == codigoUc.Value);
+            if (codigoConsumidor.HasValue)
+                consulta = consulta.Where(x => x.CodigoConsumidor == codigoConsumidor.Value);
+            return consulta.OrderByDescending(x => x.DataSolicitacao)
+                .Take(qtdServicos)
+                .Select(x => new HistoricoSolicitacoesDTO { CodigoSolicitacao = x.Id, DataSolicitacao = x.DataSolicitacao, Descricao = x.Descricao, Status = x.Status })
+                .ToList();
         }
     }
 }

@@ -1,6 +1,5 @@
 using Dominio.AppConsumidor.Notificacoes;
 using Seldavio.NetCore.Infra.Base;
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -14,7 +13,7 @@ namespace Infra
 
         public List<NotificacoesPush> RecuperaNotificacoes(long codigoUc)
         {
-            throw new NotImplementedException();
+            return Recuperar().Where(x => x.CodigoUc == codigoUc).OrderByDescending(x => x.DataHora).ToList();
         }
     }
 }

@@ -1,9 +1,5 @@
 using Dominio.Atendimentos;
-using Dominio.Infra;
 using Seldavio.NetCore.Infra.Base;
-using System;
-using System.Collections.Generic;
-using System.Linq;
 
 namespace Infra
 {
