@@ -1,7 +1,37 @@
 using System;
+using Dominio.Infra;
 
 namespace Dominio.ModuloGeral
 {
+    /// <summary>
+    /// A request made on the web for a unit (Id is CodigoAtendWeb), and the attendance record the
+    /// CRM opened for it once linked.
+    /// </summary>
+    public class AtendWeb
+    {
+        public int Id { get; set; }
+        public long CodigoUc { get; set; }
+        public string Fone { get; set; }
+        public string Descricao { get; set; }
+        public DateTime DataHora { get; set; }
+        public int Tipo { get; set; }
+        public EnumStatusAtendWeb Status { get; set; }
+        public int? CodigoAtendimento { get; set; }
+        /// <summary>
+        /// The attendance this one was opened under, if any.
+        /// </summary>
+        public int? CodigoAtendimentoPai { get; set; }
+    }
+
+    /// <summary>
+    /// A year for which a unit's debts are discharged, so its declaration may be printed.
+    /// </summary>
+    public class DeclaracaoQuitacaoDebitos
+    {
+        public long CodigoUc { get; set; }
+        public int Ano { get; set; }
+    }
+
     public class InsereSolicitacaoCrmSolicitacoesDTO
     {
         public long CodigoUc { get; set; }

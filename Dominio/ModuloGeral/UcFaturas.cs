@@ -28,6 +28,7 @@ namespace Dominio.ModuloGeral
     /// </summary>
     public class DadosConsumoHistorico
     {
+        public long CodigoUc { get; set; }
         public int AnoMes { get; set; }
         public DateTime MesFaturamentoInicial { get; set; }
         public DateTime MesFaturamentoFinal { get; set; }

@@ -9,6 +9,11 @@ namespace Dominio.ModuloGeral
     {
         public int Id { get; set; }
         public string UrlApi { get; set; }
+        /// <summary>
+        /// The key this system gave us: the document service's integration hash (609), the
+        /// commercial system's external token (505); null when none.
+        /// </summary>
+        public string Token { get; set; }
     }
 
     public class UseSistemasView

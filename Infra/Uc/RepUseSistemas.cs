@@ -1,7 +1,5 @@
 using Dominio.ModuloGeral;
 using Seldavio.NetCore.Infra.Base;
-using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace Infra
@@ -12,19 +10,29 @@ namespace Infra
         {
         }
 
+        /// <summary>
+        /// The document service's (609) integration hash; null when none is stored.
+        /// </summary>
         public string RecuperarHashItegracaoDocs()
         {
-            throw new NotImplementedException();
+            return Recuperar().Where(x => x.Id == 609).Select(x => x.Token).FirstOrDefault();
         }
 
         public RetAutenticacaoExternaAgenciaDTO RecuperarAutenticacaoExternaAgencia()
         {
-            throw new NotImplementedException();
+            return Contexto.Set<AutenticacaoExternaAgencia>().OrderBy(x => x.Id)
+                .Select(x => new RetAutenticacaoExternaAgenciaDTO { Agencia = x.Agencia, Chave = x.Chave })
+                .FirstOrDefault();
         }
 
+        /// <summary>
+        /// The commercial system's (505) external token.
+        /// </summary>
         public RetTokenExterno RecuperarTokenExterno()
         {
-            throw new NotImplementedException();
+            return Recuperar().Where(x => x.Id == 505 && x.Token != null && x.Token != "")
+                .Select(x => new RetTokenExterno { Token = x.Token })
+                .FirstOrDefault();
         }
     }
 }
