@@ -59,7 +59,7 @@ namespace Aplicacao.Usuarios
                         x => x.Id,
                         y => y.CodigoConsumidor,
                         (x, y) => y.Id
-                  ).ToList();
+                  ).Distinct().ToList();
 
 
             bd.AddRange(RecuperarUCsAdcionaisConsumidor(usuario.Inscricao).Select(x => x.CodigoUc));
