@@ -16,6 +16,10 @@ namespace Dominio.ChatBot
         public string Nome { get; set; }
         public string Fone { get; set; }
         public DateTime DataHora { get; set; }
+        /// <summary>
+        /// The web attendance this chatbot attendance is linked to, if any.
+        /// </summary>
+        public int? CodigoAtendimentoWeb { get; set; }
     }
 
     public class AtendChatBotView

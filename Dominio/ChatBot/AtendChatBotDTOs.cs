@@ -23,12 +23,25 @@ namespace Dominio.ChatBot
     }
 
     /// <summary>
-    /// An open bill; CodigoFatura is the code RecuperarDadosPix takes.
+    /// A bill of the unit, open until paid; CodigoFatura is the code RecuperarDadosPix takes.
     /// </summary>
     public class FaturaChatBotDTO
     {
         public int CodigoFatura { get; set; }
         public decimal ValorTotal { get; set; }
+        public long CodigoUc { get; set; }
+        public int CodigoConsumidor { get; set; }
+        public bool Aberta { get; set; }
+    }
+
+    /// <summary>
+    /// A re-notice of a bill, with the cut-off date it announces; pending while the bill is open.
+    /// </summary>
+    public class Reaviso
+    {
+        public int Id { get; set; }
+        public int CodigoFatura { get; set; }
+        public DateTime DataCorte { get; set; }
     }
 
     public class DadosTotalDebitosDTO
@@ -42,6 +55,7 @@ namespace Dominio.ChatBot
     /// </summary>
     public class DadosCalendarioLeituraChatBotDTO
     {
+        public int CodigoCalendario { get; set; }
         public DateTime DataInicioAutoLeitura { get; set; }
         public DateTime DataFimAutoLeitura { get; set; }
     }
@@ -59,11 +73,13 @@ namespace Dominio.ChatBot
 
     public class PermiteReligacoesDTO
     {
+        public long CodigoUc { get; set; }
         public bool UcPodeReligarEmConfianca { get; set; }
     }
 
     public class DadosReligacaoDTO
     {
+        public long CodigoUc { get; set; }
         public DateTime DataPrazoReligacaoNormal { get; set; }
         public DateTime DataPrazoReligacaoUrgencia { get; set; }
         public decimal ValorReligacaoNormal { get; set; }
@@ -80,8 +96,13 @@ namespace Dominio.ChatBot
         public string Observacao { get; set; }
     }
 
+    /// <summary>
+    /// The reconnection process; DataPrazo is the deadline of its type when it was ordered.
+    /// </summary>
     public class GeraReligacaoChatBotDTO
     {
+        public int Id { get; set; }
+        public DateTime DataPrazo { get; set; }
         public long CodigoUc { get; set; }
         public int CodigoEquipeAtendimentoWeb { get; set; }
         public TipoReligacao TipoReligacao { get; set; }
@@ -96,6 +117,9 @@ namespace Dominio.ChatBot
         public int CodigoPostoAtendimentoWeb { get; set; }
     }
 
+    /// <summary>
+    /// The service order a reconnection process generates; its request is the process itself.
+    /// </summary>
     public class DadosServicoGeradoReligacaoChatBotDTO
     {
         public int CodigoServico { get; set; }
@@ -111,6 +135,7 @@ namespace Dominio.ChatBot
 
     public class InsereAtendimentoChatBotDTO
     {
+        public int Id { get; set; }
         public long CodigoUc { get; set; }
         public int CodigoClassificacao { get; set; }
         public int CodigoSubClassificacao { get; set; }
@@ -138,6 +163,7 @@ namespace Dominio.ChatBot
     /// </summary>
     public class DadosPixDTO
     {
+        public int CodigoFatura { get; set; }
         public string CodigoPix { get; set; }
         public decimal Valor { get; set; }
     }
@@ -147,8 +173,12 @@ namespace Dominio.ChatBot
         public long CodigoUc { get; set; }
     }
 
+    /// <summary>
+    /// Name (the consumer's) and contact phone (stored per unit) of a unit.
+    /// </summary>
     public class DadosUcAtendChatBotDTO
     {
+        public long CodigoUc { get; set; }
         public string Nome { get; set; }
         public string Fone { get; set; }
     }
@@ -159,10 +189,11 @@ namespace Dominio.ChatBot
     }
 
     /// <summary>
-    /// Customer and delivery address data the payment link needs.
+    /// Customer and delivery address data the payment link needs; name and CPF/CNPJ are the consumer's.
     /// </summary>
     public class DadosFlexPagDTO
     {
+        public long CodigoUc { get; set; }
         public string Nome { get; set; }
         public EnumTipoInscricao TipoInscricao { get; set; }
         public string Inscricao { get; set; }
