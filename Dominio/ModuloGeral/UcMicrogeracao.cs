@@ -27,6 +27,7 @@ namespace Dominio.ModuloGeral
     /// </summary>
     public class DadosSaldoGd
     {
+        public long CodigoUc { get; set; }
         public decimal SaldoExpirarMes { get; set; }
     }
 
@@ -36,6 +37,7 @@ namespace Dominio.ModuloGeral
     /// </summary>
     public class DadosSaldoGdVencimento
     {
+        public long CodigoUc { get; set; }
         public DateTime AnoMes { get; set; }
         public DateTime VencimentoSaldo { get; set; }
         public decimal? SaldoKwh { get; set; }
@@ -51,6 +53,7 @@ namespace Dominio.ModuloGeral
     /// </summary>
     public class DadosSaldoGdVinculada
     {
+        public long CodigoUc { get; set; }
         public DateTime MenorMesKwh { get; set; }
         public DateTime MenorMesKwhNp { get; set; }
         public DateTime MenorMesKwhFp { get; set; }

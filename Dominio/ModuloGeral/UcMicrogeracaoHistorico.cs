@@ -21,6 +21,8 @@ namespace Dominio.ModuloGeral
     /// </summary>
     public class DadosHistoricoGeracao
     {
+        public int Id { get; set; }
+        public long CodigoUc { get; set; }
         public EnumCanalUcMicroGeracaoHistorico Canal { get; set; }
         public string Acao { get; set; }
         public decimal QtdeKwh { get; set; }
@@ -38,6 +40,8 @@ namespace Dominio.ModuloGeral
 
     public class DadosHistoricoGeracaoConsumo
     {
+        public int Id { get; set; }
+        public long CodigoUc { get; set; }
         public EnumCanalUcMicroGeracaoHistorico Canal { get; set; }
         public string Acao { get; set; }
         public decimal QtdeKwh { get; set; }

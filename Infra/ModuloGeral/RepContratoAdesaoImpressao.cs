@@ -1,9 +1,9 @@
-using Dominio.Infra;
-using Dominio.ModuloGeral.Contratos;
-using Seldavio.NetCore.Infra.Base;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Dominio.Infra;
+using Dominio.ModuloGeral.Contratos;
+using Seldavio.NetCore.Infra.Base;
 
 namespace Infra
 {
@@ -15,17 +15,26 @@ namespace Infra
 
         public List<ContratoAdesaoImpressaoDTO> RecuperarContratosPendentesDeImpressaoCrm(long codigoUc, int codigoConsumidor)
         {
-            throw new NotImplementedException();
+            return Recuperar()
+                .Where(x => x.CodigoUc == codigoUc && x.CodigoConsumidor == codigoConsumidor && x.Impresso != EnumSimNaoNulo.Sim)
+                .OrderBy(x => x.Id)
+                .Select(x => new ContratoAdesaoImpressaoDTO { Id = x.Id, CodigoUc = x.CodigoUc, CodigoConsumidor = x.CodigoConsumidor })
+                .ToList();
         }
 
         public void ConfirmarImpressaoContratoAneel(ConfirmarImpressaoContratoAneelDTO dto)
         {
-            throw new NotImplementedException();
+            Contrato(dto.Id).Impresso = EnumSimNaoNulo.Sim;
         }
 
         public void AtualizarAtendimentoImpressaoContratoAneel(AtualizarAtendimentoImpressaoContratoAneelDTO dto)
         {
-            throw new NotImplementedException();
+            Contrato(dto.Id).CodigoAtendimento = dto.CodigoAtendimento;
+        }
+
+        private ContratoAdesaoImpressao Contrato(int id)
+        {
+            return RecuperarPorId(id) ?? throw new Exception("Contrato de adesão não encontrado.");
         }
     }
 }

@@ -1,9 +1,5 @@
-using Dominio.Infra;
 using Dominio.ModuloGeral;
 using Seldavio.NetCore.Infra.Base;
-using System;
-using System.Collections.Generic;
-using System.Linq;
 
 namespace Infra
 {

@@ -1,7 +1,5 @@
 using Dominio.ModuloGeral;
 using Seldavio.NetCore.Infra.Base;
-using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace Infra
@@ -12,9 +10,18 @@ namespace Infra
         {
         }
 
+        /// <summary>
+        /// Identification and contact of the company (UseEmpresas 1); null when it is not registered.
+        /// </summary>
         public RetInformacoesEmpresaDTO BuscaInformacoesEmpresa()
         {
-            throw new NotImplementedException();
+            return Contexto.Set<UseEmpresas>().Where(x => x.Id == 1).Select(x => new RetInformacoesEmpresaDTO
+            {
+                Nome = x.Nome,
+                Inscricao = x.Inscricao,
+                Email = x.Email,
+                Fone = x.Fone
+            }).FirstOrDefault();
         }
     }
 }

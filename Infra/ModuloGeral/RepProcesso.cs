@@ -1,8 +1,5 @@
 using Dominio.ModuloGeral;
 using Seldavio.NetCore.Infra.Base;
-using System;
-using System.Collections.Generic;
-using System.Linq;
 
 namespace Infra
 {

@@ -1,6 +1,5 @@
 using Dominio.ModuloGeral;
 using Seldavio.NetCore.Infra.Base;
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -14,7 +13,11 @@ namespace Infra
 
         public List<ItensSimulacaoFatDTO> SimulacaoFaturamento(SimulacaoFaturamentoDTO dto)
         {
-            throw new NotImplementedException();
+            return Contexto.Set<CalcItem>().OrderBy(x => x.Id).Select(x => new ItensSimulacaoFatDTO
+            {
+                Descricao = x.Descricao,
+                Valor = dto.ConsumoKwh * x.Tarifa
+            }).ToList();
         }
     }
 }
