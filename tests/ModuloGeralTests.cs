@@ -121,8 +121,8 @@ namespace Tests
             var a = new DateTime(2024, 1, 1);
             DadosSaldoGdVinculada V(long uc, decimal kwh) => new DadosSaldoGdVinculada { CodigoUc = uc, MenorMesKwh = a.AddMonths(1), MenorMesKwhNp = a, MenorMesKwhFp = a, MenorMesInt = a, MenorMesIrrig = a, SaldoKwh = kwh, NomeConsumidor = "N" + uc };
             f.Inserir(new DadosSaldoGd { CodigoUc = 4031, SaldoExpirarMes = 35 },
-                new DadosSaldoGdVencimento { CodigoUc = 4031, AnoMes = a, SaldoKwh = 100, SaldoKwhFp = 20 },
-                new DadosSaldoGdVencimento { CodigoUc = 4031, AnoMes = a.AddMonths(1), SaldoKwhNp = 50 },
+                new DadosSaldoGdVencimento { CodigoUc = 4031, AnoMes = a, SaldoKwh = 100, SaldoKwhNp = 0, SaldoKwhFp = 20 },
+                new DadosSaldoGdVencimento { CodigoUc = 4031, AnoMes = a.AddMonths(1), SaldoKwh = 0, SaldoKwhNp = 50 },
                 V(4032, 40), V(4033, 0));
 
             var s = J((await f.Get(Mg + "BuscaDadosSaldoGd?codigoUc=4031&ucVinculada=N")).Corpo);

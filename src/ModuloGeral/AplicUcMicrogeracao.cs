@@ -61,7 +61,7 @@ namespace Aplicacao.ModuloGeral
                 {
                     AnoMes = item.AnoMes,
                     VencimentoSaldo = item.VencimentoSaldo,
-                    SaldoNp = item.SaldoKwhNp == null && item.SaldoKwh == null ? null : (item.SaldoKwhNp ?? 0) + (item.SaldoKwh ?? 0),
+                    SaldoNp = item.SaldoKwhNp + item.SaldoKwh,
                     SaldoFp = item.SaldoKwhFp,
                     SaldoInt = item.SaldoKwhInt,
                     SaldoIrrig = item.SaldoKwhIrrig
