@@ -8,10 +8,7 @@ namespace Seldavio.NetCore.Aplicacao.Base
 
     public interface IAplicListaLongBase<TView> { }
 
-    public interface IAplicListaGuidBase<TView>
-    {
-        void Remover(Guid id);
-    }
+    public interface IAplicListaGuidBase<TView> { }
 
     public abstract class AplicListaBase<TEntity, TRep, TView> : IAplicListaBase<TView>
         where TEntity : class where TRep : IRepositorioBase<TEntity>
