@@ -29,6 +29,7 @@ namespace Infra
         {
             ConfigurarUsuarios(modelBuilder);
             ConfigurarUc(modelBuilder);
+            ConfigurarUcFaturas(modelBuilder);
             ConfigurarModuloGeral(modelBuilder);
             ConfigurarChatBot(modelBuilder);
             ConfigurarAtendimentos(modelBuilder);
@@ -36,6 +37,7 @@ namespace Infra
 
         partial void ConfigurarUsuarios(ModelBuilder modelBuilder);
         partial void ConfigurarUc(ModelBuilder modelBuilder);
+        partial void ConfigurarUcFaturas(ModelBuilder modelBuilder);
         partial void ConfigurarModuloGeral(ModelBuilder modelBuilder);
         partial void ConfigurarChatBot(ModelBuilder modelBuilder);
         partial void ConfigurarAtendimentos(ModelBuilder modelBuilder);

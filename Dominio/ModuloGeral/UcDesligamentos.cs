@@ -14,6 +14,26 @@ namespace Dominio.ModuloGeral
         public string Observacao { get; set; }
     }
 
+    /// <summary>
+    /// A unit the scheduled outage reaches.
+    /// </summary>
+    public class DesligamentoProgramadoUc
+    {
+        public int CodigoDesligamento { get; set; }
+        public long CodigoUc { get; set; }
+    }
+
+    /// <summary>
+    /// One maneuver of a scheduled outage.
+    /// </summary>
+    public class ManobraDesligamento
+    {
+        public int Id { get; set; }
+        public int CodigoDesligamento { get; set; }
+        public DateTime DataHoraInicio { get; set; }
+        public DateTime DataHoraFim { get; set; }
+    }
+
     public class RecuperarDesligamentosProgramadosDTO
     {
         public long CodigoUc { get; set; }
@@ -32,6 +52,7 @@ namespace Dominio.ModuloGeral
     /// </summary>
     public class ParamEnvioDesligamento
     {
+        public int Id { get; set; }
         public int FormaEnvioDesligamento { get; set; }
         public string AgrupaEnvioDesligamento { get; set; }
     }

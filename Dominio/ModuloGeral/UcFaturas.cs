@@ -55,6 +55,10 @@ namespace Dominio.ModuloGeral
     /// </summary>
     public class DadosDetalheFatura
     {
+        /// <summary>
+        /// The bill code.
+        /// </summary>
+        public int Id { get; set; }
         public DateTime DataApresentacao { get; set; }
         public string Grupo { get; set; }
         public int Modalidade { get; set; }
@@ -207,6 +211,30 @@ namespace Dominio.ModuloGeral
         public decimal InjetadoNaPonta { get; set; }
         public decimal InjetadoForaPonta { get; set; }
         public decimal InjetadoIntermediario { get; set; }
+    }
+
+    /// <summary>
+    /// A bill of a unit, keyed by its sequence code: the energy bill of a month or, when Outra, another bill
+    /// (services, installments).
+    /// </summary>
+    public class FaturaUc
+    {
+        public int Id { get; set; }
+        public long CodigoUc { get; set; }
+        public int CodigoConsumidor { get; set; }
+        public int AnoMes { get; set; }
+        public decimal Valor { get; set; }
+        public decimal ValorImposto { get; set; }
+        public DateTime DataVencimento { get; set; }
+        /// <summary>
+        /// Null while the bill is open.
+        /// </summary>
+        public DateTime? DataPagamento { get; set; }
+        /// <summary>
+        /// A second copy of this bill may not be issued.
+        /// </summary>
+        public bool Restricao2Via { get; set; }
+        public bool Outra { get; set; }
     }
 
     public class UltimaFaturaPagaUc
