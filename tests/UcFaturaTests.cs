@@ -33,6 +33,7 @@ namespace Tests
         private static DadosDetalheFatura D(int id, string g, int m, int irr, string s, string mg) => new DadosDetalheFatura
         {
             Id = id, Grupo = g, Modalidade = m, EnergiaIrrigacao = irr, LeituraSazonal = s, MicroGeracao = mg,
+            DataLeituraAnterior = new DateTime(2024, 2, 9), DataLeitura = new DateTime(2024, 3, 10),
             LeituraAtualConvencional = 1, InjetadoNaPonta = 2, LeituraAtualGdFp = 3, DemandaNaPonta = 4, DemandaMaxima = 5, ConsumoIrrigante = 6, ConsumoBrancaNp = 7
         };
 
@@ -48,6 +49,7 @@ namespace Tests
             const string Q = "RecuperaDetalhesFatura?codigoFatura=";
             _f.Inserir(D(3101, "B", 1, 0, null, "S"), D(3102, "B", 2, 0, null, "S"), D(3103, "A", 4, 2, "A", "N"), D(3104, "A", 4, 1, "V", "N"));
             var b1 = await G(Q + 3101);
+            Assert.Equal(new DateTime(2024, 3, 10), b1.GetProperty("dataLeitura").GetDateTime());
             Assert.Equal(1, N(b1, "ConsumoBtConvencional", "leituraAtualConvencional"));
             Assert.Equal(2, N(b1, "Injecao", "injetadoConvencional"));
             Assert.Equal(0, N(b1, "Injecao", "leituraAtualGdFp"));

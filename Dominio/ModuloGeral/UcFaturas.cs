@@ -67,6 +67,7 @@ namespace Dominio.ModuloGeral
         public string LeituraSazonal { get; set; }
         public DateTime DataProximaLeitura { get; set; }
         public DateTime DataLeituraAnterior { get; set; }
+        public DateTime DataLeitura { get; set; }
         public string MicroGeracao { get; set; }
         public decimal ConsumoFaturado { get; set; }
         public decimal ConsumoDiario { get; set; }

@@ -221,7 +221,7 @@ namespace Aplicacao.ModuloGeral
                 retorno.DataProximaLeitura = detalheFatura.DataProximaLeitura;
                 retorno.DataLeituraAnterior = detalheFatura.DataLeituraAnterior;
                 retorno.MicroGeracao = detalheFatura.MicroGeracao;
-                retorno.DataLeitura = detalheFatura.DataLeituraAnterior;
+                retorno.DataLeitura = detalheFatura.DataLeitura;
                 retorno.ConsumoFaturado = detalheFatura.ConsumoFaturado;
                 retorno.ConsumoDiario = detalheFatura.ConsumoDiario;
                 retorno.ConstanteKwh = detalheFatura.ConstanteKwh;
