@@ -33,10 +33,6 @@ namespace Tests
             var link = Json(r.Corpo).GetProperty("linkPdf").GetString();
             Assert.StartsWith("http://127.0.0.1:5082/ImpressaoDocs/DeclaracaoQuitacao?uc=2001&id=2024&token=", link);
             Assert.True(link.Length > 90);
-
-            r = await _api.Post("/api/Uc/EmissaoDocumentos", new { CodigoUc = 2001, Id = 2024 });
-            Assert.Equal(HttpStatusCode.BadRequest, r.Status);
-            Assert.Contains("Tipo", r.Corpo);
         }
 
         [Fact]

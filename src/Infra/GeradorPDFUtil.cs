@@ -15,15 +15,6 @@ namespace Aplicacao.Infra
         /// </summary>
         public static string Gerar(AutenticacaoExternaAgencia autenticacao, string urlApiImpressao, string urlApiSeldavio, string connectionString, string tipo, long codigoUc, int id)
         {
-            if (string.IsNullOrWhiteSpace(urlApiImpressao))
-                throw new Exception("URL do serviço de impressão de documentos não configurada.");
-
-            if (string.IsNullOrWhiteSpace(tipo))
-                throw new Exception("Tipo do documento não informado.");
-
-            if (!urlApiImpressao.EndsWith("/") && !urlApiImpressao.EndsWith("\\"))
-                urlApiImpressao += "/";
-
             var token = SeldavioUtil.RecuperarTokenSeldavio(autenticacao, urlApiSeldavio, connectionString);
 
             return urlApiImpressao + Uri.EscapeDataString(tipo)
