@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Security.Cryptography;
-using System.Text;
 
 namespace Dominio.Usuarios
 {
@@ -12,30 +11,19 @@ namespace Dominio.Usuarios
     /// </summary>
     public static class TokenService
     {
-        private const char Separador = ':';
         private const string FormatoValidade = "yyyyMMddHHmmss";
 
-        public static readonly TimeSpan ValidadeVerificacaoEmail = TimeSpan.FromHours(24);
         /// <summary>
-        /// Short, as the six-digit code alone gives the whole token back.
-        /// </summary>
-        public static readonly TimeSpan ValidadeRedefinicaoSenha = TimeSpan.FromMinutes(30);
-
-        /// <summary>
-        /// Builds a new token; the caller stores it on the user for its type.
+        /// Builds a new token; the caller stores it on the user for its type. A password-reset token
+        /// lasts 30 minutes, as its six-digit code alone gives it back; the others 24 hours.
         /// </summary>
         public static string GerarToken(Usuario usuario, EnumValidacaoToken tipo)
         {
-            if (usuario == null)
-            {
-                throw new ArgumentNullException(nameof(usuario));
-            }
-
-            var validade = tipo == EnumValidacaoToken.RedefinirSenha ? ValidadeRedefinicaoSenha : ValidadeVerificacaoEmail;
+            var validade = tipo == EnumValidacaoToken.RedefinirSenha ? TimeSpan.FromMinutes(30) : TimeSpan.FromHours(24);
             var expiracao = DateTime.Now.Add(validade).ToString(FormatoValidade, CultureInfo.InvariantCulture);
-            var codigo = RandomNumberGenerator.GetInt32(0, 1000000).ToString("D6", CultureInfo.InvariantCulture);
+            var codigo = RandomNumberGenerator.GetInt32(0, 1000000).ToString("D6");
 
-            return string.Join(Separador, usuario.Id.ToString("D"), tipo.ToString(), expiracao, codigo);
+            return string.Join(":", usuario.Id.ToString("D"), tipo.ToString(), expiracao, codigo);
         }
 
         /// <summary>
@@ -45,44 +33,27 @@ namespace Dominio.Usuarios
         /// </summary>
         public static bool ValidarTokenEmail(Usuario usuario, string token, EnumValidacaoToken tipo)
         {
-            if (usuario == null || string.IsNullOrEmpty(token))
-            {
-                return false;
-            }
+            var partes = (token ?? "").Split(':');
 
-            var partes = token.Split(Separador);
-
-            if (partes.Length != 4)
-            {
-                return false;
-            }
-
-            Guid idUsuario;
-            if (!Guid.TryParse(partes[0], out idUsuario) || idUsuario != usuario.Id)
+            if (partes.Length != 4 || partes[0] != usuario.Id.ToString("D"))
             {
                 return false;
             }
 
             if (tipo == EnumValidacaoToken.AutenticarUsuario)
             {
-                return Iguais(token, usuario.TokenVerificacaoEmail);
-            }
-
-            if (partes[1] != tipo.ToString())
-            {
-                return false;
+                return token == usuario.TokenVerificacaoEmail;
             }
 
             DateTime expiracao;
-            if (!DateTime.TryParseExact(partes[2], FormatoValidade, CultureInfo.InvariantCulture, DateTimeStyles.None, out expiracao)
+            if (partes[1] != tipo.ToString()
+                || !DateTime.TryParseExact(partes[2], FormatoValidade, CultureInfo.InvariantCulture, DateTimeStyles.None, out expiracao)
                 || DateTime.Now > expiracao)
             {
                 return false;
             }
 
-            var tokenArmazenado = tipo == EnumValidacaoToken.RedefinirSenha ? usuario.TokenRedefinicaoSenha : usuario.TokenVerificacaoEmail;
-
-            return Iguais(token, tokenArmazenado);
+            return token == (tipo == EnumValidacaoToken.RedefinirSenha ? usuario.TokenRedefinicaoSenha : usuario.TokenVerificacaoEmail);
         }
 
         /// <summary>
@@ -90,29 +61,9 @@ namespace Dominio.Usuarios
         /// </summary>
         public static bool ValidarValorAleatorioToken(string codigo, string token)
         {
-            if (string.IsNullOrWhiteSpace(codigo) || string.IsNullOrEmpty(token))
-            {
-                return false;
-            }
+            var partes = (token ?? "").Split(':');
 
-            var partes = token.Split(Separador);
-
-            if (partes.Length != 4 || string.IsNullOrEmpty(partes[3]))
-            {
-                return false;
-            }
-
-            return Iguais(codigo.Trim(), partes[3]);
-        }
-
-        private static bool Iguais(string a, string b)
-        {
-            if (a == null || b == null)
-            {
-                return false;
-            }
-
-            return CryptographicOperations.FixedTimeEquals(Encoding.UTF8.GetBytes(a), Encoding.UTF8.GetBytes(b));
+            return partes.Length == 4 && !string.IsNullOrWhiteSpace(codigo) && codigo.Trim() == partes[3];
         }
     }
 }

@@ -11,7 +11,6 @@ namespace Infra
             modelBuilder.Entity<Usuario>();
             modelBuilder.Entity<LogConexao>();
             modelBuilder.Entity<UcAntigaConsumidor>().HasKey(x => new { x.Inscricao, x.CodigoUc });
-            modelBuilder.Entity<CrmUcAdd>();
         }
     }
 }

@@ -11,11 +11,6 @@ namespace Seldavio.EncurtadorLinkClient
 
         public string Encurtar(string url)
         {
-            if (string.IsNullOrWhiteSpace(url))
-            {
-                throw new Exception("URL não informada para encurtar.");
-            }
-
             byte[] hash = SHA256.HashData(Encoding.UTF8.GetBytes(url));
             string codigo = Convert.ToBase64String(hash)
                 .Replace('+', '-')

@@ -1,7 +1,5 @@
 // Stand-in for the maker's payment-link client: builds the payment page URL locally, no network.
 using System;
-using System.Collections.Generic;
-using System.Text;
 using Seldavio.FlexPag.Client.DTOs;
 
 namespace Seldavio.FlexPag.Client
@@ -12,38 +10,11 @@ namespace Seldavio.FlexPag.Client
 
         public static string GerarUrlPagamento(GerarUrlPagamentoDTO dto)
         {
-            if (dto == null)
-            {
-                throw new ArgumentNullException(nameof(dto));
-            }
-
-            if (dto.Uc == null || string.IsNullOrWhiteSpace(dto.Uc.Uc))
-            {
-                throw new Exception("Unidade consumidora não informada para o link de pagamento.");
-            }
-
-            var cliente = dto.Cliente ?? new GerarUrlPagamentoClienteDTO();
-
-            var parametros = new List<KeyValuePair<string, string>>
-            {
-                new KeyValuePair<string, string>("uc", dto.Uc.Uc),
-                new KeyValuePair<string, string>("cpfCnpj", cliente.CpfCnpj),
-                new KeyValuePair<string, string>("tipoDocumento", cliente.TipoDocumento),
-                new KeyValuePair<string, string>("nome", cliente.Nome)
-            };
-
-            var url = new StringBuilder(UrlBase);
-            var separador = '?';
-            foreach (var parametro in parametros)
-            {
-                url.Append(separador);
-                url.Append(parametro.Key);
-                url.Append('=');
-                url.Append(Uri.EscapeDataString(parametro.Value ?? string.Empty));
-                separador = '&';
-            }
-
-            return url.ToString();
+            return UrlBase
+                + "?uc=" + Uri.EscapeDataString(dto.Uc.Uc)
+                + "&cpfCnpj=" + Uri.EscapeDataString(dto.Cliente.CpfCnpj ?? "")
+                + "&tipoDocumento=" + Uri.EscapeDataString(dto.Cliente.TipoDocumento ?? "")
+                + "&nome=" + Uri.EscapeDataString(dto.Cliente.Nome ?? "");
         }
     }
 }

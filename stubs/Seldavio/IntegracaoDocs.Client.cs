@@ -18,73 +18,16 @@ namespace Seldavio.E2.IntegracaoDocs.Client
 
         public void Inserir(string authorization, InserirAnexoDTO dto)
         {
-            const string prefixo = "Bearer ";
-            if (authorization == null
-                || !authorization.StartsWith(prefixo, StringComparison.Ordinal)
-                || string.IsNullOrWhiteSpace(authorization.Substring(prefixo.Length)))
+            if (authorization == null || !authorization.StartsWith("Bearer ") || authorization.Substring(7).Trim() == "")
             {
                 throw new Exception("Integração de documentos: autorização ausente ou inválida (esperado \"Bearer <token>\").");
             }
 
-            if (dto == null)
-            {
-                throw new Exception("Integração de documentos: nenhum documento informado.");
-            }
-
-            if (dto.Arquivo == null)
-            {
-                throw new Exception("Integração de documentos: arquivo não informado.");
-            }
-
-            string nomeArquivo = Path.GetFileName(dto.NomeArquivo ?? string.Empty);
-            if (string.IsNullOrWhiteSpace(nomeArquivo) || nomeArquivo == "." || nomeArquivo == "..")
-            {
-                throw new Exception("Integração de documentos: nome do arquivo inválido.");
-            }
-
-            string pasta = RecuperarPasta();
+            var pasta = new Uri(_url).LocalPath;
+            var arquivo = Path.Combine(pasta, Path.GetFileName(dto.NomeArquivo));
             Directory.CreateDirectory(pasta);
-
-            File.WriteAllBytes(Path.Combine(pasta, nomeArquivo), dto.Arquivo);
-
-            var processos = new List<Dictionary<string, object>>();
-            if (dto.Processos != null)
-            {
-                foreach (var processo in dto.Processos)
-                {
-                    processos.Add(new Dictionary<string, object>
-                    {
-                        { "Tabela", processo.Tabela },
-                        { "Coluna", processo.Coluna },
-                        { "DadoNumerico", processo.DadoNumerico }
-                    });
-                }
-            }
-
-            var dados = new Dictionary<string, object>
-            {
-                { "Titulo", dto.Titulo },
-                { "Origem", dto.Origem },
-                { "CodigoOrigem", dto.CodigoOrigem },
-                { "CodigoSistema", dto.CodigoSistema },
-                { "Processos", processos }
-            };
-
-            string json = JsonSerializer.Serialize(dados, new JsonSerializerOptions { WriteIndented = true });
-            File.WriteAllText(Path.Combine(pasta, nomeArquivo + ".json"), json);
-        }
-
-        private string RecuperarPasta()
-        {
-            Uri uri;
-            if (string.IsNullOrWhiteSpace(_url)
-                || !Uri.TryCreate(_url, UriKind.Absolute, out uri)
-                || !uri.IsFile)
-            {
-                throw new Exception("Integração de documentos: este serviço substituto só atende pastas file: (URL recebida: " + _url + ").");
-            }
-
-            return uri.LocalPath;
+            File.WriteAllBytes(arquivo, dto.Arquivo);
+            File.WriteAllText(arquivo + ".json", JsonSerializer.Serialize(new { dto.Titulo, dto.Origem, dto.CodigoOrigem, dto.CodigoSistema, dto.Processos }));
         }
     }
 }

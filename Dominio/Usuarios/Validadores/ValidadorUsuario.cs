@@ -25,11 +25,6 @@ namespace Dominio.Usuarios.Validadores
 
         public void ValidarInserir(Usuario usuario)
         {
-            if (usuario == null)
-            {
-                throw new Exception("Dados do usuário não informados.");
-            }
-
             if (string.IsNullOrWhiteSpace(usuario.Nome))
             {
                 throw new Exception("Informe o nome.");
@@ -66,14 +61,12 @@ namespace Dominio.Usuarios.Validadores
 
         public void ValidarAlterar(ValidarAlterarDTO dto)
         {
-            if (dto == null || string.IsNullOrWhiteSpace(dto.NovoEmail))
+            if (string.IsNullOrWhiteSpace(dto.NovoEmail))
             {
                 throw new Exception("Informe o novo e-mail.");
             }
 
-            Guid? idUsuario = dto.Usuario != null ? dto.Usuario.Id : (Guid?)null;
-
-            if (EmailEmUsoPorContaAtiva(dto.NovoEmail, idUsuario))
+            if (EmailEmUsoPorContaAtiva(dto.NovoEmail, dto.Usuario.Id))
             {
                 throw new Exception("Este e-mail já é usado por outro cadastro ativo.");
             }
