@@ -111,11 +111,11 @@ namespace Tests
         [Fact]
         public async Task Crm2ViaInsereERemove()
         {
-            var a = await _f.Post("/api/Crm2Via/Inserir", new { Fone = "65999990000", Status = 1, DataHora = DateTime.Now, CodigoAtendimento = 6050, AnoMes = new DateTime(2026, 1, 1), CodigoUc = 6050 });
+            var a = await _f.Post("/api/Crm2Via/Inserir", new { Fone = "65999990000", Status = 1, DataHora = "2026-12-14T08:20:00Z", CodigoAtendimento = 6050, AnoMes = new DateTime(2026, 1, 1), CodigoUc = 6050 });
             var b = await _f.Post("/api/Crm2Via/Inserir", new { Fone = "65999990001", Status = 1, DataHora = DateTime.Now, AnoMes = new DateTime(2026, 1, 1), CodigoUc = 6051 });
             int ia = int.Parse(a.Corpo), ib = int.Parse(b.Corpo);
             Assert.NotEqual(ia, ib);
-            Assert.Equal(6050, _f.Ler(c => c.Set<Crm2Via>().Find(ia).CodigoAtendimento));
+            Assert.Equal((6050, new DateTime(2026, 12, 14, 8, 20, 0)), _f.Ler(c => { var v = c.Set<Crm2Via>().Find(ia); return (v.CodigoAtendimento, v.DataHora); }));
             Assert.Equal(HttpStatusCode.OK, (await _f.Get("/api/Crm2Via/Remover?id=" + ia)).Status);
             Assert.Equal(new[] { 6051L }, _f.Ler(c => c.Set<Crm2Via>().Where(x => x.Id == ia || x.Id == ib).Select(x => x.CodigoUc).ToArray()));
         }
