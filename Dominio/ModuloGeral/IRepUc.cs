@@ -37,9 +37,6 @@ namespace Dominio.ModuloGeral
         HistoricoOutrasFaturasDTO RecuperarOutraFatura(int codigoSequencial);
         bool VerificarRestricao2ViaFatura(long codigoUc, int codigoConsumidor, int codigoFatura);
         void AtualizarAtendimentoCrm2Via(AtualizarAtendimentoCrm2ViaDTO dto);
-        /// <summary>
-        /// Saves on its own: the service does not call PersistirTransacao after it.
-        /// </summary>
         void AtualizarAtendimentoTarifasFaturaFaturamentoCobranca(AtualizarAtendimentoTarifasFaturaFaturamentoCobrancaDTO dto);
         List<AvisoFaturaAberta> BuscaAvisosComFaturasAbertas(int codigoConsumidor, List<long> listaCodigoUc);
         List<AnoComFatura> RecuperarAnosComFatura(long codigoUc);

@@ -90,7 +90,6 @@ namespace Infra
         public void AtualizarAtendimentoTarifasFaturaFaturamentoCobranca(AtualizarAtendimentoTarifasFaturaFaturamentoCobrancaDTO dto)
         {
             VincularAtendimento(dto.CodigoAtendWeb, dto.CodigoAtendimento);
-            Contexto.SaveChanges();
         }
 
         /// <summary>

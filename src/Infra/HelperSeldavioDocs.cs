@@ -84,10 +84,10 @@ namespace Aplicacao.Infra
 
         public AnexoDocsDTO MontarDtoAnexoDocs(byte[] arquivo, string nomeArquivo, string titulo)
         {
-            // For "conta.final.pdf" the extension is "pdf" and the name "conta.final"; every
-            // ".pdf" in the name is removed, not only the last.
+            // For "conta.final.pdf" the extension is "pdf" and the name "conta.final"; only the
+            // last extension is removed.
             string extensaoArquivo = Path.GetExtension(nomeArquivo).Replace(".", "");
-            string apenasNomeArquivo = nomeArquivo.Replace("." + extensaoArquivo, "");
+            string apenasNomeArquivo = nomeArquivo.Substring(0, nomeArquivo.Length - Path.GetExtension(nomeArquivo).Length);
             // Size in whole kilobytes, rounded down: a 1500-byte file gives 1 and files under 1024
             // bytes give 0.
             int tamanhoKbArquivo = (int)(new MemoryStream(arquivo).Length / 1024);

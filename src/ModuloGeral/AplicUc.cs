@@ -142,12 +142,12 @@ namespace Aplicacao.ModuloGeral
                 // no rows, the caller receives a return object with every field left at its
                 // default.
                 retorno.MesFaturamentoInicial = historico.Select(x => x.MesFaturamentoInicial).Min();
-                retorno.MesFaturamentoFinal = historico.Select(x => x.MesFaturamentoFinal).Min();
+                retorno.MesFaturamentoFinal = historico.Select(x => x.MesFaturamentoFinal).Max();
                 retorno.MediaMensal = historico.Select(x => x.MediaMensal).Max();
                 // The daily average divides total consumption over all returned periods by the
-                // whole days between the two dates set just above. For example, 900 kWh over a
-                // 90-day span gives 10 per day.
-                retorno.MediaDiaria = (historico.Select(x => x.Consumo).Sum()) / ((retorno.MesFaturamentoFinal - retorno.MesFaturamentoInicial).Days);
+                // whole days between the two dates set just above, at least one. For example, 900 kWh
+                // over a 90-day span gives 10 per day.
+                retorno.MediaDiaria = (historico.Select(x => x.Consumo).Sum()) / Math.Max(1, (retorno.MesFaturamentoFinal - retorno.MesFaturamentoInicial).Days);
                 retorno.MenorConsumo = historico.Select(x => x.Consumo).Min();
                 // Sorting by consumption and taking the first row picks the month with the lowest
                 // consumption. When several months share that value, whichever comes first in the
@@ -416,6 +416,7 @@ namespace Aplicacao.ModuloGeral
         public void AtualizarAtendimentoTarifasFaturaFaturamentoCobranca(AtualizarAtendimentoTarifasFaturaFaturamentoCobrancaDTO dto)
         {
             _repUc.AtualizarAtendimentoTarifasFaturaFaturamentoCobranca(dto);
+            PersistirTransacao();
         }
 
         public List<long> BuscaAvisosComFaturasAbertas(int codigoConsumidor)

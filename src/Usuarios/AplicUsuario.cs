@@ -145,7 +145,7 @@ namespace Aplicacao.Usuarios
                 }
 
                 bool emailVerificado = TokenService.ValidarTokenEmail(usuario, usuario.TokenVerificacaoEmail, EnumValidacaoToken.AutenticarUsuario);
-                bool liberarAutenticacao = LiberarAutenticacao(usuario.TokenVerificacaoEmail);
+                bool liberarAutenticacao = emailVerificado && LiberarAutenticacao(usuario.TokenVerificacaoEmail);
 
                 if (!emailVerificado || !liberarAutenticacao)
                 {
@@ -212,7 +212,7 @@ namespace Aplicacao.Usuarios
             }
 
             bool emailVerificado = TokenService.ValidarTokenEmail(usuario, usuario.TokenVerificacaoEmail, EnumValidacaoToken.AutenticarUsuario);
-            bool liberarAutenticacao = LiberarAutenticacao(usuario.TokenVerificacaoEmail);
+            bool liberarAutenticacao = emailVerificado && LiberarAutenticacao(usuario.TokenVerificacaoEmail);
 
             if (!emailVerificado || !liberarAutenticacao)
             {
