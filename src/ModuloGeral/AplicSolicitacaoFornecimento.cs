@@ -60,19 +60,18 @@ namespace Aplicacao.ModuloGeral
                 // Flushes the request first so that sol.Id is populated before the equipment and
                 // e-mail rows copy it as their parent key.
                 PersistirTransacao();
-                var _repu = new HelperSeldavioDocs(_repUseSistemas);
 
                 // Documents are linked by service and consumer codes rather than sol.Id; a null
                 // list throws and rolls back the whole request.
-                foreach (var lt in dto.ListaSolicitacaoFornecimentoDocumentosAnexados)
+                foreach (var anexo in dto.ListaSolicitacaoFornecimentoDocumentosAnexados)
                 {
-                    InserirDocsDTO tt = new InserirDocsDTO();
-                    tt.Titulo = lt.Titulo;
-                    tt.NomeArquivo = lt.NomeArquivo;
-                    tt.CodigoAtendimento = dto.CodigoAtendimento;
-                    tt.CodigoConsumidor = dto.CodigoConsumidor;
-                    tt.Foto = lt.Foto;
-                    _aplicUc.InserirDocsServicos(tt);
+                    InserirDocsDTO inserirDocDto = new InserirDocsDTO();
+                    inserirDocDto.Titulo = anexo.Titulo;
+                    inserirDocDto.NomeArquivo = anexo.NomeArquivo;
+                    inserirDocDto.CodigoAtendimento = dto.CodigoAtendimento;
+                    inserirDocDto.CodigoConsumidor = dto.CodigoConsumidor;
+                    inserirDocDto.Foto = anexo.Foto;
+                    _aplicUc.InserirDocsServicos(inserirDocDto);
                 }
 
                 foreach (var l in dto.ListaSolicitacaoFornecimentoEquiptos)

@@ -30,7 +30,7 @@ namespace Aplicacao.ModuloGeral
 
         public RetDadosMsgIluminacaoPublicaDTO RecuperarDadosMsgIluminacaoPublica(int codigoRegiao)
         {
-            // First day of the current month; for example, on 2 17th of a month the cut-off is the
+            // First day of the current month; for example, on the 17th of a month the cut-off is the
             // 1st, so a row starting later that month is not yet in force.
             DateTime competenciaAtual = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
 

@@ -31,13 +31,13 @@ namespace Aplicacao.Usuarios
         private readonly IAplicLogConexao _aplicLogConexao;
         private readonly IRepCrmUcAdd _repCrmUcAdd;
 
-        public AplicUsuario(IUnitOfWork unitOfWork, IRepUsuario repUsuario, IRepConsumidor repConsumidor, IRepUc repUc, IUsuariosMapper setorMapper, IValidadorUsuario validadorUsuario, IConfiguration configuration, IHttpContextAccessor context, IAplicLogConexao aplicLogConexao, IRepCrmUcAdd repCrmUcAdd)
+        public AplicUsuario(IUnitOfWork unitOfWork, IRepUsuario repUsuario, IRepConsumidor repConsumidor, IRepUc repUc, IUsuariosMapper usuarioMapper, IValidadorUsuario validadorUsuario, IConfiguration configuration, IHttpContextAccessor context, IAplicLogConexao aplicLogConexao, IRepCrmUcAdd repCrmUcAdd)
           : base(unitOfWork, repUsuario)
         {
             _repUsuario = repUsuario;
             _repConsumidor = repConsumidor;
             _repUc = repUc;
-            _usuarioMapper = setorMapper;
+            _usuarioMapper = usuarioMapper;
             this._validadorUsuario = validadorUsuario;
             _configuration = configuration;
             _context = context;
